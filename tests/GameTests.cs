@@ -21,6 +21,18 @@ public class GameTests {
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	// Starts the game, picks the left card, then sets the deck to copies of the named cards.
+	internal static scr_deck Deck(params string[] names) {
+		Boot("_Preload");
+		Program.Click("left");
+		scr_deck deck = Find<scr_deck>("scr_Deck");
+		deck.DeleteDeck();
+		foreach (string name in names)
+			deck.AddCardToDeck(Find<scr_card_list>("_app").GetCard(name));
+		Program.Run(0.1f);
+		return deck;
+	}
+
 	[Theory]
 	[InlineData("_Preload")]
 	[InlineData("Slots")]
@@ -62,19 +74,14 @@ public class GameTests {
 
 	[Fact]
 	public void Spin_deals_the_deck_into_the_grid_counts_it_and_gives_back_the_pick() {
-		Boot("_Preload");
-		Program.Click("left");
-		scr_deck deck = Find<scr_deck>("scr_Deck");
-		deck.DeleteDeck();
-		deck.AddCardToDeck(Find<scr_card_list>("_app").GetCard("Tree of Life"));
-		Program.Run(0.1f);
+		scr_deck deck = Deck("Tree of Life", "Tree of Life", "Moonlit Mountain");
 		UnityEngine.Random.InitState(3);
 
 		Assert.Null(Program.Click("spin"));
 
 		Transform[] slots = GameObject.Find("Slot Machine").transform.Cast<Transform>().ToArray();
 		Assert.Equal(20, slots.Length);
-		Assert.Equal(19, slots.Count(slot => slot.gameObject.name == "Blank(Clone)"));
+		Assert.Equal(17, slots.Count(slot => slot.gameObject.name == "Blank(Clone)"));
 		int sum = 0;
 		foreach (Transform slot in slots) {
 			Assert.Equal(slot.gameObject.GetComponent<scr_card_attributes>().card_attributes.icon.GetComponent<SpriteRenderer>().sprite,
@@ -83,16 +90,16 @@ public class GameTests {
 			Assert.StartsWith("+ ", label);
 			sum += int.Parse(label.Substring(2));
 		}
-		Assert.Equal(5, sum);
-		Assert.Equal("5", Find<TextMeshProUGUI>("Round Value").text);
-		// the Tree of Life planted a Seed, shown with its sprite's index
-		Assert.Equal("+ 1   <sprite=5>", Find<TextMeshProUGUI>("Change 1").text);
-		Assert.Equal(2, deck.deck.Count);
+		Assert.Equal(10, sum);
+		Assert.Equal("10", Find<TextMeshProUGUI>("Round Value").text);
+		// each distinct card added, with how many and its sprite's index
+		Assert.Equal(new[] { "+ 1   <sprite=1>", "+ 2   <sprite=5>", null }, new[] { 1, 2, 3 }.Select(i => Find<TextMeshProUGUI>("Change " + i).text));
+		Assert.Equal(6, deck.deck.Count);
 
 		Program.Run(0.5f);
 		Assert.Equal("0", Find<TextMeshProUGUI>("Total Value").text);
 		Program.Run(0.6f);
-		Assert.Equal("5", Find<TextMeshProUGUI>("Total Value").text);
+		Assert.Equal("10", Find<TextMeshProUGUI>("Total Value").text);
 		Assert.Null(GameObject.Find("Pick Button"));
 		Program.Run(1f);
 
@@ -112,5 +119,18 @@ public class GameTests {
 			used.Add(picker.odds_list_index);
 		}
 		Assert.Equal(new[] { 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 2 }, used);
+	}
+
+	[Fact]
+	public void Sounds_start_a_source_at_full_given_or_half_volume() {
+		Boot("_Preload");
+		scr_play_sound sound = Find<scr_play_sound>("Play Sound");
+		AudioClip clip = new AudioClip();
+		sound.PlaySound(clip);
+		sound.PlaySoundAtVolume(clip, 0.25f);
+		sound.PlaySoundAtHalfVolume(clip);
+		AudioSource[] sources = sound.gameObject.GetComponentsInChildren<AudioSource>();
+		Assert.Equal(new[] { 1f, 0.25f, 0.5f }, sources.Select(source => source.volume));
+		Assert.All(sources, source => Assert.True(source.clip == clip && source.isPlaying));
 	}
 }

@@ -241,7 +241,7 @@ public class scr_card_interactions : MonoBehaviour {
 		// check if there is a row below the position
 		if(position + columns < cards.Count){
 			result.Add(cards[position + columns]);
-			if((position + columns - rows - 1) % columns != 0){
+			if(position % columns != 0){
 				result.Add(cards[position + columns - 1]);
 			}
 			if((position + columns + 1) % columns != 0){
@@ -249,7 +249,7 @@ public class scr_card_interactions : MonoBehaviour {
 			}
 		}
 		// check the card to the left of the position
-		if((position - rows - 1) % columns != 0 && position - 1 >= 0){
+		if(position % columns != 0 && position - 1 >= 0){
 			result.Add(cards[position - 1]);
 		}
 		// check the card to the right of the position
