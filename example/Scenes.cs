@@ -124,7 +124,7 @@ public static class Scenes {
 		picker.spin_obj = spin.gameObject;
 		picker.card_interaction_obj = interactions.gameObject;
 		picker.play_snd_obj = play_sound.gameObject;
-		picker.snd_card_pick = new AudioClip { name = "card_pick" };
+		picker.snd_card_pick = new AudioClip { name = "card_pick", length = 0.5f };
 
 		interactions.deck_obj = deck.gameObject;
 		interactions.draw_line_obj = draw_line.gameObject;

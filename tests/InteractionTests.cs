@@ -53,15 +53,18 @@ public class InteractionTests {
 
 	[Fact]
 	public void Soldier_removes_evil_neighbours_and_draws_a_line_to_each() {
-		List<GameObject> cards = Lay(4, 5, "Soldier", "Occult", null, null, null, "Occult");
+		List<GameObject> cards = Lay(4, 5, null, null, null, null, null, null, "Soldier", "Occult", null, null, null, "Occult");
+		GameObject.Find("Canvas").GetComponent<Canvas>().scaleFactor = 2;
 		Check(cards, 4, 5);
-		foreach (GameObject evil in new[] { cards[1], cards[5] }) {
+		foreach (GameObject evil in new[] { cards[7], cards[11] }) {
 			Assert.Equal(Color.red, evil.GetComponent<Image>().color);
 			Assert.False(InDeck(evil));
 			Assert.Contains(evil, Find<scr_card_interactions>("Card Interactions").cards_removed_round);
 		}
-		// lines to the cell below, then the one to the right; cells are 90 wide with 10 between
-		RectTransform[] lines = cards[0].GetComponentsInChildren<RectTransform>().Skip(1).ToArray();
+		// lines start at the Soldier and go to the cell below, then the one to the right; cells are
+		// 90 wide with 10 between, in canvas units whatever the canvas scale
+		RectTransform[] lines = cards[6].GetComponentsInChildren<RectTransform>().Skip(1).ToArray();
+		Assert.All(lines, line => Assert.Equal(cards[6].transform.position, line.position));
 		Assert.Equal(new[] { 100f, 100f }, lines.Select(line => line.sizeDelta.x));
 		Assert.Equal(new[] { -90.0, 0.0 }, lines.Select(line => Math.Round(line.localRotation.eulerAngles.z)));
 	}

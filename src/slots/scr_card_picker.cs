@@ -135,8 +135,8 @@ public class scr_card_picker : MonoBehaviour {
 			odds_obj.GetComponent<scr_odds>().pick_odds[odds_list_index].rare_chance + 
 			odds_obj.GetComponent<scr_odds>().pick_odds[odds_list_index].very_rare_chance;
 
-		//roll a random number between 0 and the sum of all chances
-		roll_result = UnityEngine.Random.Range(0,(very_rare_chance+1));
+		//roll a random number between 1 and the sum of all chances
+		roll_result = UnityEngine.Random.Range(1,(very_rare_chance+1));
 
 		if (roll_result <= common_chance){
 			//pick a common card and assign it to card result, which we are going to return

@@ -29,13 +29,12 @@ public class scr_draw_line : MonoBehaviour {
 		// "UI" must exist as a layer in the project; otherwise NameToLayer returns -1.
 		drawn_line.layer = LayerMask.NameToLayer("UI");
 		RectTransform bruh = drawn_line.GetComponent<RectTransform>();
-		// The length is divided by the canvas scale factor so the line keeps the right size on a
-		// scaled canvas.
-		bruh.sizeDelta = new Vector2(dir.magnitude / start.GetComponentInParent<Canvas>().scaleFactor, line_width);
+		// dir comes from anchored positions, so it is already in canvas units and needs no scaling.
+		bruh.sizeDelta = new Vector2(dir.magnitude, line_width);
 		// The pivot sits at the left middle edge, so the line starts at the start card and rotates
 		// around that point.
 		bruh.pivot = new Vector2(0f,0.5f);
-		bruh.localPosition = new Vector3(start.transform.position.x, start.transform.position.y, 0f);
+		bruh.localPosition = new Vector3(0f, 0f, 0f);
 		
 		// the angle of the direction, from the arc tangent of dir's "y" and "x", converted from radians to degrees
 		float angle = Mathf.Atan2(dir.y,dir.x)*Mathf.Rad2Deg;

@@ -5,11 +5,11 @@ public class scr_play_sound : MonoBehaviour {
 
 	//plays sound at volume 1 with the given audioclip
 	public void PlaySound(AudioClip clip){
-        // A new AudioSource is added on each call and never removed, so sources build up on this
-        // object.
+        // A new AudioSource is added on each call and removed once its clip has played.
         AudioSource audiosource = gameObject.AddComponent<AudioSource>();
         audiosource.clip = clip;
         audiosource.Play();
+        Destroy(audiosource, clip.length);
 	}
 
 	//plays clip at volume you set
@@ -18,6 +18,7 @@ public class scr_play_sound : MonoBehaviour {
         audiosource.clip = clip;
 		audiosource.volume = volume;
         audiosource.Play();
+        Destroy(audiosource, clip.length);
 	}
 
 	//plays clip at 1/2 volume
@@ -26,6 +27,7 @@ public class scr_play_sound : MonoBehaviour {
         audiosource.clip = clip;
 		audiosource.volume = 0.5f;
         audiosource.Play();
+        Destroy(audiosource, clip.length);
 	}
 }
 }

@@ -58,6 +58,9 @@ namespace slots
                 slot_at_index.transform.SetParent(deck_location, false);
                 foreach (Transform child in slot_at_index.transform)
                     Destroy(child.gameObject);
+                // Blanks are made anew each spin and removed cards are out of the deck, so both go.
+                if (!arr_deck.Contains(slot_at_index))
+                    Destroy(slot_at_index);
             }
             slot_machine_deck.Clear();
 

@@ -45,9 +45,9 @@ public class Object {
 		return copy;
 	}
 
-	// The object leaves the scene at the end of the frame.
-	public static void Destroy(GameObject obj) {
-		Player.doomed.Add(obj);
+	// The object, or a component, goes at the end of the frame once t seconds have passed.
+	public static void Destroy(Object obj, float t = 0) {
+		Player.doomed[obj] = Player.time + t;
 	}
 
 	public static void DontDestroyOnLoad(GameObject target) {

@@ -30,6 +30,7 @@ public class Sprite : Object {
 }
 
 public class AudioClip : Object {
+	public float length;
 }
 
 // There is no sound device: Play only records that the source plays.

@@ -13,11 +13,11 @@ public static class Player {
 	internal static readonly List<GameObject> roots = new List<GameObject>();
 	internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
 	internal static readonly List<Component> all = new List<Component>();
-	internal static readonly List<GameObject> doomed = new List<GameObject>();
+	internal static readonly Dictionary<Object, float> doomed = new Dictionary<Object, float>();
 	internal static readonly List<Coroutine> routines = new List<Coroutine>();
 	internal static List<Component> loading;
 	internal static string next_scene;
-	static float time;
+	internal static float time;
 	static int frame;
 
 	// Drops every object, kept ones too, and loads the named scene, as a game starts.
@@ -47,9 +47,14 @@ public static class Player {
 		foreach (Coroutine routine in routines.ToList())
 			if (frame >= routine.frame && time >= routine.wake && !Step(routine))
 				routines.Remove(routine);
-		foreach (GameObject item in doomed.ToList())
-			Remove(item);
-		doomed.Clear();
+		foreach (Object item in doomed.Where(item => item.Value <= time).Select(item => item.Key).ToList()) {
+			doomed.Remove(item);
+			if (item is Component component) {
+				component.gameObject.components.Remove(component);
+				all.Remove(component);
+			} else
+				Remove((GameObject)item);
+		}
 		LoadNext();
 	}
 
