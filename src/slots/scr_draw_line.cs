@@ -28,13 +28,13 @@ public class scr_draw_line : MonoBehaviour {
 		GameObject drawn_line = Instantiate(line_img, start.transform);
 		// "UI" must exist as a layer in the project; otherwise NameToLayer returns -1.
 		drawn_line.layer = LayerMask.NameToLayer("UI");
-		RectTransform bruh = drawn_line.GetComponent<RectTransform>();
+		RectTransform line_rect = drawn_line.GetComponent<RectTransform>();
 		// dir comes from anchored positions, so it is already in canvas units and needs no scaling.
-		bruh.sizeDelta = new Vector2(dir.magnitude, line_width);
+		line_rect.sizeDelta = new Vector2(dir.magnitude, line_width);
 		// The pivot sits at the left middle edge, so the line starts at the start card and rotates
 		// around that point.
-		bruh.pivot = new Vector2(0f,0.5f);
-		bruh.localPosition = new Vector3(0f, 0f, 0f);
+		line_rect.pivot = new Vector2(0f,0.5f);
+		line_rect.localPosition = new Vector3(0f, 0f, 0f);
 		
 		// the angle of the direction, from the arc tangent of dir's "y" and "x", converted from radians to degrees
 		float angle = Mathf.Atan2(dir.y,dir.x)*Mathf.Rad2Deg;
