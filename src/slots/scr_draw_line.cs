@@ -34,7 +34,7 @@ public class scr_draw_line : MonoBehaviour {
 		// The pivot sits at the left middle edge, so the line starts at the start card and rotates
 		// around that point.
 		line_rect.pivot = new Vector2(0f,0.5f);
-		line_rect.localPosition = new Vector3(0f, 0f, 0f);
+		line_rect.localPosition = Vector3.zero;
 		
 		// the angle of the direction, from the arc tangent of dir's "y" and "x", converted from radians to degrees
 		float angle = Mathf.Atan2(dir.y,dir.x)*Mathf.Rad2Deg;

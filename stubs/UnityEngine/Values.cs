@@ -27,6 +27,7 @@ public struct Vector3 {
 		this.z = z;
 	}
 
+	public static Vector3 zero => new Vector3(0, 0, 0);
 	public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 }
 
