@@ -154,11 +154,11 @@ namespace slots
 
         void ShowDeckChanges()
         {
-            List<GameObject> cards_added_unique = card_interaction_obj.GetComponent<scr_card_interactions>().cards_added_round;
+            List<GameObject> cards_added = card_interaction_obj.GetComponent<scr_card_interactions>().cards_added_round;
             // Each distinct added card gets one grid row; a row's count includes every added card
             // whose name maps to the same sprite index, so two distinct cards with the same name
             // would both show that combined count.
-            IEnumerable<GameObject> cards_added_distinct = cards_added_unique.Distinct();
+            IEnumerable<GameObject> cards_added_distinct = cards_added.Distinct();
             List<int> indexes = new List<int>();
             foreach (GameObject card in cards_added_distinct)
             {
@@ -167,7 +167,7 @@ namespace slots
             for (int i = 0; i < indexes.Count; i++)
             {
                 int cnt = 0;
-                foreach (GameObject card in cards_added_unique)
+                foreach (GameObject card in cards_added)
                 {
                     if (spr_asset.GetSpriteIndexFromName(card.GetComponent<scr_card_attributes>().card_attributes.name.ToLower()) == indexes[i])
                     {
@@ -195,11 +195,11 @@ namespace slots
         }
         public void ClearDeckChangedGrid()
         {
-            foreach (GameObject cells in deck_changed_grid)
+            foreach (GameObject cell in deck_changed_grid)
             {
                 // Clearing the text leaves the cells in place so they can be reused on the next
                 // spin.
-                cells.GetComponent<TextMeshProUGUI>().text = null;
+                cell.GetComponent<TextMeshProUGUI>().text = null;
             }
         }
     }
